@@ -1,0 +1,161 @@
+namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
+{
+	#region Using directives
+
+	using System;
+	using System.Linq;
+	using System.Threading.Tasks;
+	using System.Windows.Controls;
+	using System.Windows.Media.Imaging;
+
+	using LORRIVEX.Framework.Resources;
+	using LORRIVEX.Framework.Scheduler.Dtos;
+	using LORRIVEX.Framework.Scheduler.Entities;
+	using LORRIVEX.Framework.Scheduler.Interfaces;
+	using LORRIVEX.Framework.UI.ViewModels.Scheduler.Interfaces;
+	using LORRIVEX.Logging;
+
+	#endregion //Using directives
+
+	/// <summary>
+	/// Definition that makes SQL backups to Path and keeps BackupsToStore copies.
+	/// </summary>
+	public class SQLSchedulerDefinitionViewModel : SchedulerDefinitionViewModel
+	{
+		#region Properties
+
+		private Control _schedulerControl;
+		public override Control SchedulerControl
+		{
+			get { return _schedulerControl; }
+		}
+		public Int32 BackupsToStore { get; set; }
+		public String Path { get; set; }
+
+		public override BitmapImage Image { get { return new BitmapImage(new Uri("pack://application:,,,/LORRIVEX.Framework.UI.WPF;component/Resources/sql_16x16.png", UriKind.RelativeOrAbsolute)); } }
+		public override string Content { get { return LocalizableStrings.scheduler_sqlbackup; } }
+
+
+		#endregion
+
+		public SQLSchedulerDefinitionViewModel(ISchedulerClientManager manager, Guid recordId, Control control)
+			: base(manager, recordId)
+		{
+			this.Subject = LocalizableStrings.scheduler_sqlbackup_subject;
+			this.Description = LocalizableStrings.scheduler_sqlbackup_description;
+			_schedulerControl = control;
+		}
+
+		public async Task<Boolean> SaveAsync()
+		{
+			return await Task.Run(() =>
+			{
+				return this.Save();
+			});
+		}
+
+		#region ISchedulerDefinitionVM Members
+
+		public override void FillWithDto(SchedulerDefinitionDto dto)
+		{
+			_shedulerDefinition = dto;
+
+			this.RecordId = dto.RecordId;
+			this.LastExecution = dto.LastExecution;
+			// First throws if no available time definition matches the stored type; RawValue has
+			// to be set before the start time is read.
+			this.SelectedTimeDefinition = this.AvailableDefinitions.First(x => x.Type == dto.Type);
+			this.SelectedTimeDefinition.RawValue = dto.Value;
+			this.EndTime = this.SelectedTimeDefinition.StartDate;
+			this.StartTime = this.SelectedTimeDefinition.StartDate;
+			this.IsEnabled = dto.IsEnabled;
+			this.EventType = String.IsNullOrWhiteSpace(this.SelectedTimeDefinition.RecurrenceInfo) ? 0 : 1;
+			// Type and Value are also copied here, unlike the cleaning definition.
+			this.Type = dto.Type;
+			this.Value = dto.Value;
+			this.DurationType = dto.DurationType;
+			this.DurationValue = dto.DurationValue;
+
+			// The cast yields null for other DTO types, so reading Path then throws.
+			this.Path = (dto as SQLBackupSchedulerDefinitionDto).Path;
+			this.BackupsToStore = (dto as SQLBackupSchedulerDefinitionDto).BackupsToStore;
+			this.OnPropertyChanged("StartTime");
+
+			_isNew = false;
+		}
+		public override SchedulerDefinitionDto ToDto()
+		{
+			SQLBackupSchedulerDefinitionDto temp = new SQLBackupSchedulerDefinitionDto();
+			if (_isNew)
+			{
+				temp.RecordId = Guid.NewGuid();
+				// A new definition is recorded as last run one day before its start.
+				temp.LastExecution = this.SelectedTimeDefinition.StartDate.AddDays(-1);
+			}
+			else
+			{
+				temp.RecordId = this.RecordId;
+				temp.LastExecution = this.LastExecution;
+			}
+			temp.StartDate = this.SelectedTimeDefinition.StartDate;
+			temp.Type = this.SelectedTimeDefinition.Type;
+            temp.Value = this.SelectedTimeDefinition.RawValue;
+			temp.DurationType = this.DurationType;
+			temp.DurationValue = this.DurationValue;
+			temp.IsEnabled = this.IsEnabled;
+			temp.Path = this.Path;
+			temp.BackupsToStore = this.BackupsToStore;
+			return temp;
+		}
+		#endregion
+
+		#region Private Methods
+
+		/// <summary>
+		/// Failures are logged and reported as false; the state is updated only after a successful
+		/// save.
+		/// </summary>
+		protected override bool Save()
+		{
+			Boolean ret = false;
+			try
+			{
+				var temp = this.ToDto() as SQLBackupSchedulerDefinitionDto;
+				if (this.SchedulerManager.SaveDefinition(temp))
+				{
+					_shedulerDefinition = temp;
+					this.RecordId = temp.RecordId;
+					ret = true;
+				}
+			}
+			catch (Exception ex)
+			{
+				ApplicationLogger.LogError(string.Empty, ex);
+			}
+			return ret;
+		}
+
+		protected override void Execute()
+		{
+			try
+			{
+				var temp = this.ToDto() as SQLBackupSchedulerDefinitionDto;
+				this.SchedulerManager.ExecuteDefinition(temp);
+			}
+			catch (Exception)
+			{
+				// Rethrows with the localized message of the cleaning task, losing the inner
+				// exception.
+				throw new ApplicationException(LocalizableStrings.scheduler_error_executingcleaning);
+			}
+		}
+		#endregion //Private Methods
+
+		public override ISchedulerViewModel Clone(Guid guid)
+		{
+			// Returns a blank backup definition under the new id; Path and BackupsToStore are not
+			// carried over.
+			return new SQLSchedulerDefinitionViewModel(this.SchedulerManager, guid, this.SchedulerControl);
+		}
+	}
+}
