@@ -66,14 +66,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
             }
             set
             {
-                // The assignment and the notification both run later on a thread-pool task. Right
-                // after the setter returns, the getter can still give back the old value. Two
-                // quick sets may also finish in either order.
+                // The value is assigned at once, so the getter returns it right after the set; only
+                // the notification runs later on a thread-pool task.
                 if (_currentText != value)
                 {
+                    _currentText = value;
                     Task.Factory.StartNew(() =>
                     {
-                        _currentText = value;
                         OnPropertyChanged("CurrentText");
                     });
                 }

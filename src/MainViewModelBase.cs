@@ -138,10 +138,7 @@ namespace LORRIVEX.Framework.UI.ViewModels
                 if (value != _showUpadte)
                 {
                     _showUpadte = value;
-                    // The notification name here is "ShowUpdate", not the property name. Bindings
-                    // to AllowShowUpdate are therefore not refreshed by this setter, and listeners
-                    // have to watch for "ShowUpdate".
-                    OnPropertyChanged("ShowUpdate");
+                    OnPropertyChanged("AllowShowUpdate");
                 }
             }
         }
@@ -163,9 +160,7 @@ namespace LORRIVEX.Framework.UI.ViewModels
                 if (value != _showFeedBack)
                 {
                     _showFeedBack = value;
-                    // The notification name here is "ShowFeedback", not the property name.
-                    // Listeners have to watch for that name.
-                    OnPropertyChanged("ShowFeedback");
+                    OnPropertyChanged("AllowShowFeedback");
                 }
             }
         }

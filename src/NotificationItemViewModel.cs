@@ -212,10 +212,9 @@ namespace LORRIVEX.Framework.UI.ViewModels
             _maxItems = maxItems;
             _title = LocalizableStrings.notification_title;
             _headerText = LocalizableStrings.notification_header;
-            // Truncation happens only when the count is above MaxItems + 1. With a limit of 100, a
-            // list of 150 keeps 100 items and the note reports 50. A list of 101 is kept whole
-            // with no note. A null list stays null.
-            if (notifications != null && notifications.Count > MaxItems + 1)
+            // Truncation happens when the count is above MaxItems. With a limit of 100, a list of
+            // 150 keeps 100 items and the note reports 50. A null list stays null.
+            if (notifications != null && notifications.Count > MaxItems)
             {
                 Notifications = notifications.Take(MaxItems).ToList();
                 _maxItemsText = string.Format(LocalizableStrings.notification_maxamounttext, notifications.Count - MaxItems);

@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using LORRIVEX.Framework.CommunicationInterfaces;
 using LORRIVEX.Framework.Entities;
-using LORRIVEX.Framework.SharedResources;
 using System.Linq;
 
 namespace LORRIVEX.Framework.UI.ViewModels.CommunicationInterfaces

@@ -33,7 +33,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Filters
         private bool _selectAll;
         /// <summary>
         /// True while SelectAll pushes its value into the items. The per-item handler then stays
-        /// silent, and SelectAllElements raises a single selection event for the whole batch.
+        /// silent, and SelectAllElements raises DisplayText and a single selection event for the
+        /// whole batch.
         /// </summary>
         private bool _selectingAll;
         public bool SelectAll
@@ -150,7 +151,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Filters
             foreach (var i in Items.Where(x => x.IsVisible))
                 i.IsChecked = select;
 
-            OnPropertyChanged("SelectAllElements");
+            OnPropertyChanged("DisplayText");
             OnItemsSelectionChanged();
         }
     }

@@ -4,6 +4,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
 
 	using System;
 	using System.Resources;
+	using System.Threading.Tasks;
 	using System.Windows.Controls;
 	using System.Windows.Media.Imaging;
 
@@ -146,6 +147,22 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
 		public ISchedulerViewModel Clone(Guid guid)
 		{
 			return null;
+		}
+
+		/// <summary>
+		/// A past run is read-only: there is nothing to save.
+		/// </summary>
+		public Task<Boolean> SaveAsync()
+		{
+			return Task.FromResult(false);
+		}
+
+		/// <summary>
+		/// A past run can't be executed again: this does nothing.
+		/// </summary>
+		public Task ExecuteAsync()
+		{
+			return Task.FromResult(0);
 		}
 	}
 }

@@ -1,0 +1,8 @@
+using System;
+
+namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.EventHandlers
+{
+    public class AddDocumentEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Parsers
+{
+    public class LogParser
+    {
+    }
+}

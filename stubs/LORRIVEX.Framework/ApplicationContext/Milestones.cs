@@ -1,0 +1,10 @@
+namespace LORRIVEX.Framework.ApplicationContext
+{
+    public enum Milestones
+    {
+        Alpha,
+        Beta,
+        ReleaseCandidate,
+        Release
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORRIVEX.Framework.Extensions
+{
+    public static class StringExtension
+    {
+        public const string Empty = "";
+    }
+}

@@ -1,0 +1,6 @@
+namespace LORRIVEX.Framework.Serialization.Converters
+{
+    public class FieldConverter
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace LORRIVEX.Framework.Serialization.FileActions
+{
+    public class DateTimeSuffixFileAction : FileAction
+    {
+        public override string Name { get { throw new NotImplementedException(); } }
+
+        public override void Execute(string fileName)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace LORRIVEX.Framework.Serialization.FileActions
+{
+    public class DeleteFileAction : FileAction
+    {
+        public override string Name { get { throw new NotImplementedException(); } }
+
+        public override void Execute(string fileName)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
