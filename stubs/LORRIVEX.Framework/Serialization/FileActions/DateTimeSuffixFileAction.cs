@@ -2,13 +2,18 @@ using System;
 
 namespace LORRIVEX.Framework.Serialization.FileActions
 {
+    /// <summary>
+    /// Appends the current time stamp to the file's name, before its extension.
+    /// </summary>
     public class DateTimeSuffixFileAction : FileAction
     {
-        public override string Name { get { throw new NotImplementedException(); } }
+        public string Format { get; set; } = "_yyyyMMdd_HHmmss";
+
+        public override string Name { get { return "Add the date and time to the file name"; } }
 
         public override void Execute(string fileName)
         {
-            throw new NotImplementedException();
+            Rename(fileName, string.Empty, DateTime.Now.ToString(Format));
         }
     }
 }

@@ -1,14 +1,17 @@
-using System;
+using System.IO;
 
 namespace LORRIVEX.Framework.Serialization.FileActions
 {
+    /// <summary>
+    /// Deletes the file.
+    /// </summary>
     public class DeleteFileAction : FileAction
     {
-        public override string Name { get { throw new NotImplementedException(); } }
+        public override string Name { get { return "Delete the file"; } }
 
         public override void Execute(string fileName)
         {
-            throw new NotImplementedException();
+            File.Delete(fileName);
         }
     }
 }

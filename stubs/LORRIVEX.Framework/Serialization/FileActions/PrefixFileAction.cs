@@ -1,14 +1,17 @@
-using System;
-
 namespace LORRIVEX.Framework.Serialization.FileActions
 {
+    /// <summary>
+    /// Puts a text before the file's name.
+    /// </summary>
     public class PrefixFileAction : FileAction
     {
-        public override string Name { get { throw new NotImplementedException(); } }
+        public string Prefix { get; set; } = "processed_";
+
+        public override string Name { get { return "Put \"" + Prefix + "\" before the file name"; } }
 
         public override void Execute(string fileName)
         {
-            throw new NotImplementedException();
+            Rename(fileName, Prefix, string.Empty);
         }
     }
 }

@@ -1,14 +1,17 @@
-using System;
-
 namespace LORRIVEX.Framework.Serialization.FileActions
 {
+    /// <summary>
+    /// Appends a text to the file's name, before its extension.
+    /// </summary>
     public class SuffixFileAction : FileAction
     {
-        public override string Name { get { throw new NotImplementedException(); } }
+        public string Suffix { get; set; } = "_processed";
+
+        public override string Name { get { return "Add \"" + Suffix + "\" to the file name"; } }
 
         public override void Execute(string fileName)
         {
-            throw new NotImplementedException();
+            Rename(fileName, string.Empty, Suffix);
         }
     }
 }
