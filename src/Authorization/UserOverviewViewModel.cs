@@ -94,14 +94,14 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
 
         void Manager_LoggedInUserDetailsChanged(object sender, EventArgs e)
         {
-            if (LoggedInUserChanged != null)
-                LoggedInUserChanged(sender, e);
+            if (LoggedInUserDetailsChanged != null)
+                LoggedInUserDetailsChanged(sender, e);
         }
 
         void Manager_LoggedInUserChanged(object sender, EventArgs e)
         {
-            if (LoggedInUserDetailsChanged != null)
-                LoggedInUserDetailsChanged(sender, e);
+            if (LoggedInUserChanged != null)
+                LoggedInUserChanged(sender, e);
         }
 
         /// <summary>
