@@ -275,7 +275,21 @@ namespace LORRIVEX.Framework.UI.ViewModels
                         client.Credentials = credentials;
                     }
                     client.EnableSsl = Configuration.EnableSSL;
-                    client.Send(message);
+                    // SmtpClient validates the server's certificate through the process-wide
+                    // callback, so accepting any certificate is switched on for this send only.
+                    RemoteCertificateValidationCallback validation = ServicePointManager.ServerCertificateValidationCallback;
+                    if (Configuration.IgnoreServerCertificate)
+                    {
+                        ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
+                    }
+                    try
+                    {
+                        client.Send(message);
+                    }
+                    finally
+                    {
+                        ServicePointManager.ServerCertificateValidationCallback = validation;
+                    }
                 }
                 catch (Exception e)
                 {
