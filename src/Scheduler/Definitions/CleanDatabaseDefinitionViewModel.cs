@@ -116,6 +116,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 			// Only recurring types produce a RecurrenceInfo, so an empty one marks a single
 			// occurrence.
 			this.EventType = String.IsNullOrWhiteSpace(this.SelectedTimeDefinition.RecurrenceInfo) ? 0 : 1;
+			this.Type = dto.Type;
+			this.Value = dto.Value;
 			this.DurationType = dto.DurationType;
 			this.DurationValue = dto.DurationValue;
 

@@ -70,7 +70,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 			this.StartTime = this.SelectedTimeDefinition.StartDate;
 			this.IsEnabled = dto.IsEnabled;
 			this.EventType = String.IsNullOrWhiteSpace(this.SelectedTimeDefinition.RecurrenceInfo) ? 0 : 1;
-			// Type and Value are also copied here, unlike the cleaning definition.
+			// Type and Value are copied from the DTO, as they mirror the selected time definition.
 			this.Type = dto.Type;
 			this.Value = dto.Value;
 			this.DurationType = dto.DurationType;
@@ -144,9 +144,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 			}
 			catch (Exception)
 			{
-				// Rethrows with the localized message of the cleaning task, losing the inner
+				// Rethrows with the localized message of the backup task, losing the inner
 				// exception.
-				throw new ApplicationException(LocalizableStrings.scheduler_error_executingcleaning);
+				throw new ApplicationException(LocalizableStrings.scheduler_error_executingbackup);
 			}
 		}
 		#endregion //Private Methods
