@@ -234,6 +234,14 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             roles.RefreshRoles();
             Assert.Equal(new[] { trainee }, roles.GetOtherRoles(operatorRole));
             User tom = AddUser("tom", "Tom2024xx", trainee);
+            Assert.True(roles.CanBeHandledByCurrentUser(operatorRole));
+            Assert.True(roles.CanBeDeletedByCurrentUser(trainee));
+            Assert.False(roles.CanBeDeletedByCurrentUser(SystemRole));
+            Login("tom", "Tom2024xx");
+            Assert.False(roles.CanBeHandledByCurrentUser(operatorRole));
+            Assert.False(roles.CanBeEditedByCurrentUser(trainee));
+            Assert.False(roles.CanCurrentUserCreateRole());
+
             Assert.False(roles.DeleteRole(operatorRole, trainee));
             Assert.True(roles.DeleteRole(trainee, operatorRole));
             Assert.Same(operatorRole, tom.Role);

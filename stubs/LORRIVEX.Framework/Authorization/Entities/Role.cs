@@ -80,9 +80,7 @@ namespace LORRIVEX.Framework.Authorization.Entities
         /// </summary>
         public bool CanBeHandledByCurrentUser(IList<PermissionInfo> availablePermissions, User currentUser, IList<int> specialPermissionIds)
         {
-            return IsChildOfOrSelt(currentUser.Role)
-                && availablePermissions.Where(p => !specialPermissionIds.Contains(p.UniquePermissionId))
-                    .All(p => (GetAccessLevel(p.UniquePermissionId) & ~currentUser.GetAccessLevel(p.UniquePermissionId)) == 0);
+            return IsChildOfOrSelt(currentUser.Role) && User.HoldsNoMoreAccess(GetAccessLevel, availablePermissions, currentUser, specialPermissionIds);
         }
     }
 }

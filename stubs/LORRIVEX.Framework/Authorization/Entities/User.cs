@@ -68,9 +68,17 @@ namespace LORRIVEX.Framework.Authorization.Entities
         /// </summary>
         public bool CanBeHandledByCurrentUser(IList<PermissionInfo> availablePermissions, User currentUser, IList<int> specialPermissionIds)
         {
-            return Role != null && Role.IsChildOfOrSelt(currentUser.Role)
-                && availablePermissions.Where(p => !specialPermissionIds.Contains(p.UniquePermissionId))
-                    .All(p => (GetAccessLevel(p.UniquePermissionId) & ~currentUser.GetAccessLevel(p.UniquePermissionId)) == 0);
+            return Role != null && Role.IsChildOfOrSelt(currentUser.Role) && HoldsNoMoreAccess(GetAccessLevel, availablePermissions, currentUser, specialPermissionIds);
+        }
+
+        /// <summary>
+        /// True when, on every permission but the special ones, the given access levels hold no
+        /// right that the current user lacks.
+        /// </summary>
+        internal static bool HoldsNoMoreAccess(Func<int, AccessControl> accessLevel, IList<PermissionInfo> availablePermissions, User currentUser, IList<int> specialPermissionIds)
+        {
+            return availablePermissions.Where(p => !specialPermissionIds.Contains(p.UniquePermissionId))
+                .All(p => (accessLevel(p.UniquePermissionId) & ~currentUser.GetAccessLevel(p.UniquePermissionId)) == 0);
         }
     }
 }
