@@ -12,7 +12,7 @@ using Xunit;
 
 namespace LORRIVEX.Framework.UI.ViewModels.Tests
 {
-    public class FeedbackTests
+    public class FeedbackTests : TempFolderTest
     {
         private static async Task<string> Send(FeedbackViewModel feedback)
         {
@@ -31,10 +31,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
         [Fact]
         public async Task FeedbackIsMailedWithItsAttachments()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            string settings = Path.Combine(folder, "settings.txt");
-            string missing = Path.Combine(folder, "missing.log");
+            string settings = Path.Combine(Folder, "settings.txt");
+            string missing = Path.Combine(Folder, "missing.log");
             File.WriteAllText(settings, "language=en");
 
             using (var sink = new SmtpSink())

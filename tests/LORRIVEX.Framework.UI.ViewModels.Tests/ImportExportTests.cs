@@ -11,7 +11,7 @@ using Xunit;
 
 namespace LORRIVEX.Framework.UI.ViewModels.Tests
 {
-    public class ImportExportTests
+    public class ImportExportTests : TempFolderTest
     {
         public class Article
         {
@@ -30,13 +30,6 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             }
         }
 
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-        public ImportExportTests()
-        {
-            Directory.CreateDirectory(_folder);
-        }
-
         private ArticleImport NewImport()
         {
             var import = new ArticleImport();
@@ -48,7 +41,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
         [Fact]
         public void ImportACsvFile()
         {
-            string file = Path.Combine(_folder, "articles.csv");
+            string file = Path.Combine(Folder, "articles.csv");
             File.WriteAllText(file, "name,QUANTITY,Price,Comment\r\nCable,3,1.5,\"red, 2 m\"\r\nScrew,many,0.25,\"said \"\"hi\"\"\"\r\n");
             ArticleImport import = NewImport();
             import.Mappings.Single(m => m.FieldName == "Quantity").DefaultValue = "1";
@@ -70,9 +63,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             Assert.Equal(new[] { "Cable", "Screw" }, import.Imported.Select(a => a.Name));
             Assert.Equal(new[] { 3, 1 }, import.Imported.Select(a => a.Quantity));
             Assert.False(File.Exists(file));
-            Assert.True(File.Exists(Path.Combine(_folder, "articles_processed.csv")));
+            Assert.True(File.Exists(Path.Combine(Folder, "articles_processed.csv")));
 
-            import.FileName = Path.Combine(_folder, "missing.csv");
+            import.FileName = Path.Combine(Folder, "missing.csv");
             Assert.Empty(import.FileContent.Columns);
             Assert.Equal(new[] { "" }, import.AvailableColumns);
         }
@@ -85,7 +78,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             table.Columns.Add("Quantity");
             table.Rows.Add("Cable", "3");
             table.Rows.Add("Screw", "");
-            string file = Path.Combine(_folder, "articles.xlsx");
+            string file = Path.Combine(Folder, "articles.xlsx");
             using (Stream stream = File.Create(file))
             {
                 new ExcelSerializer().Serialize(stream, table, CultureInfo.InvariantCulture);
@@ -113,13 +106,13 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             Assert.Equal(new[] { 0, 1, 2 }, export.Mappings.Select(m => m.MappingIndex));
             Assert.Equal("Price,Name,Quantity\r\n1.5,\"Cable, red\",3\r\n", export.Preview);
 
-            string csv = Path.Combine(_folder, "export.csv");
+            string csv = Path.Combine(Folder, "export.csv");
             export.FileName = csv;
             Assert.True(export.ExportCommand.CanExecute(null));
             export.ExportCommand.Execute(null);
             Assert.Equal(export.Preview, File.ReadAllText(csv));
 
-            string xlsx = Path.Combine(_folder, "export.xlsx");
+            string xlsx = Path.Combine(Folder, "export.xlsx");
             export.Serializer = export.AvailableSerializers.OfType<ExcelSerializer>().Single();
             export.FileName = xlsx;
             export.ExportCommand.Execute(null);
@@ -131,10 +124,10 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             }
 
             export.SelectedPostAction = export.PostActions.Single(a => a.FileAction is DateTimeSuffixFileAction);
-            export.FileName = Path.Combine(_folder, "stamped.xlsx");
+            export.FileName = Path.Combine(Folder, "stamped.xlsx");
             export.ExportCommand.Execute(null);
             Assert.False(File.Exists(export.FileName));
-            Assert.Single(Directory.GetFiles(_folder, "stamped_*.xlsx"));
+            Assert.Single(Directory.GetFiles(Folder, "stamped_*.xlsx"));
         }
     }
 }

@@ -9,14 +9,14 @@ using Xunit;
 
 namespace LORRIVEX.Framework.UI.ViewModels.Tests
 {
-    public class LicencingTests
+    public class LicencingTests : TempFolderTest
     {
         private const string Dashes = "--------------------------------";
 
         [Fact]
         public void TheLicenceManagerRefusesEveryKeyAndActivation()
         {
-            string licenceFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".lic");
+            string licenceFile = Path.Combine(Folder, "product.lic");
             var licencing = new LicencingViewModel(new RefusingLicencingManager(licenceFile));
             var messages = new List<MessageHandlingEventArgs>();
             var contexts = new List<ViewContext>();

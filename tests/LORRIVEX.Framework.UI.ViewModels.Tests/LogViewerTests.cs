@@ -16,19 +16,12 @@ using Xunit;
 
 namespace LORRIVEX.Framework.UI.ViewModels.Tests
 {
-    public class LogViewerTests
+    public class LogViewerTests : TempFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-        public LogViewerTests()
-        {
-            Directory.CreateDirectory(_folder);
-        }
-
         [Fact]
         public void ALogFileIsParsedMonitoredAndClosed()
         {
-            string log = Path.Combine(_folder, "application.log");
+            string log = Path.Combine(Folder, "application.log");
             string previousLog = ApplicationLogger.LogFilePath;
             ApplicationLogger.LogFilePath = log;
             try
@@ -80,28 +73,28 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
         [Fact]
         public void ACollectionsFilesAreSavedAndZipped()
         {
-            string logs = Path.Combine(_folder, "logs");
+            string logs = Path.Combine(Folder, "logs");
             Directory.CreateDirectory(logs);
             File.WriteAllText(Path.Combine(logs, "old.log"), "old");
             File.SetLastWriteTime(Path.Combine(logs, "old.log"), DateTime.Now.AddHours(-2));
             File.WriteAllText(Path.Combine(logs, "new.log"), "new");
             File.WriteAllText(Path.Combine(logs, "notes.txt"), "notes");
             Environment.SetEnvironmentVariable("LOGVIEWER_TEST_LOGS", logs);
-            string collections = Path.Combine(_folder, "collections.xml");
+            string collections = Path.Combine(Folder, "collections.xml");
             File.WriteAllText(collections, "<Collections><Collection Name=\"Logs\"><Path>%LOGVIEWER_TEST_LOGS%/*.log</Path></Collection><Collection Name=\"Notes\"><Path>" + logs + "/notes.txt</Path></Collection></Collections>");
 
-            var viewer = new LogViewModel(null) { CollectionsFile = collections, TempFilesFolder = _folder, RangeInSeconds = 600 };
+            var viewer = new LogViewModel(null) { CollectionsFile = collections, TempFilesFolder = Folder, RangeInSeconds = 600 };
             Assert.Equal(new[] { "Logs", "Notes" }, viewer.GetCollections());
             viewer.SelectedCollection = "Logs";
 
-            Assert.True(viewer.SaveCollectionFiles(Path.Combine(_folder, "all"), true, false, out bool sent));
-            Assert.Equal(new[] { "new.log", "old.log" }, Directory.GetFiles(Path.Combine(_folder, "all")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.True(viewer.SaveCollectionFiles(Path.Combine(Folder, "all"), true, false, out bool sent));
+            Assert.Equal(new[] { "new.log", "old.log" }, Directory.GetFiles(Path.Combine(Folder, "all")).Select(Path.GetFileName).OrderBy(n => n));
             Assert.False(sent);
 
-            Assert.True(viewer.SaveCollectionFiles(Path.Combine(_folder, "recent"), false, true, out sent));
-            Assert.Equal(new[] { "new.log" }, Directory.GetFiles(Path.Combine(_folder, "recent")).Select(Path.GetFileName));
+            Assert.True(viewer.SaveCollectionFiles(Path.Combine(Folder, "recent"), false, true, out sent));
+            Assert.Equal(new[] { "new.log" }, Directory.GetFiles(Path.Combine(Folder, "recent")).Select(Path.GetFileName));
             Assert.False(sent);
-            using (ZipArchive zip = ZipFile.OpenRead(Directory.GetFiles(_folder, "Logs_*.zip").Single()))
+            using (ZipArchive zip = ZipFile.OpenRead(Directory.GetFiles(Folder, "Logs_*.zip").Single()))
             {
                 Assert.Equal("new.log", zip.Entries.Single().Name);
             }
@@ -113,8 +106,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             var viewer = new LogViewModel(null);
             AddDocumentEventArgs added = null;
             viewer.AddDocument += (s, e) => added = e;
-            viewer.LoadFileManually(Path.Combine(_folder, "other.log"));
-            Assert.Equal(Path.Combine(_folder, "other.log"), added.File.FullName);
+            viewer.LoadFileManually(Path.Combine(Folder, "other.log"));
+            Assert.Equal(Path.Combine(Folder, "other.log"), added.File.FullName);
             Assert.Equal(LogParser.DefaultPattern, added.PatternType);
         }
 

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LORRIVEX.Framework.UI.ViewModels.Tests
 {
-    public class NotificationItemViewModelTests
+    public class NotificationItemViewModelTests : TempFolderTest
     {
         private static List<NotificationItem> Items(int count)
         {
@@ -37,10 +37,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
         [Fact]
         public void ASelectedNotificationShowsDetailsAndOpensItsLink()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            string script = Path.Combine(folder, "open.sh");
-            string marker = Path.Combine(folder, "opened.txt");
+            string script = Path.Combine(Folder, "open.sh");
+            string marker = Path.Combine(Folder, "opened.txt");
             File.WriteAllText(script, "#!/bin/sh\necho opened > '" + marker + "'\n");
             Process.Start("chmod", "+x " + script).WaitForExit();
 

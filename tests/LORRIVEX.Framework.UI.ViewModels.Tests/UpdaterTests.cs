@@ -10,14 +10,13 @@ using Xunit;
 
 namespace LORRIVEX.Framework.UI.ViewModels.Tests
 {
-    public class UpdaterTests
+    public class UpdaterTests : TempFolderTest
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         private readonly string _packages;
 
         public UpdaterTests()
         {
-            _packages = Path.Combine(_folder, "packages");
+            _packages = Path.Combine(Folder, "packages");
             Directory.CreateDirectory(_packages);
             WritePackage("1.1.0", "app.txt", "1.1");
             WritePackage("1.2.0", "app.txt", "1.2", "lib/core.txt", "core");
@@ -40,7 +39,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
 
         private FolderUpdaterManager Manager(string installedVersion, string installFolder)
         {
-            return new FolderUpdaterManager("Demo", installedVersion, _packages, Path.Combine(_folder, installFolder));
+            return new FolderUpdaterManager("Demo", installedVersion, _packages, Path.Combine(Folder, installFolder));
         }
 
         [Fact]
@@ -80,8 +79,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             Assert.True(downloads > 0);
             Assert.Equal(2, extracted);
             Assert.Equal(1, finished);
-            Assert.Equal("1.2", File.ReadAllText(Path.Combine(_folder, "install", "app.txt")));
-            Assert.Equal("core", File.ReadAllText(Path.Combine(_folder, "install", "lib", "core.txt")));
+            Assert.Equal("1.2", File.ReadAllText(Path.Combine(Folder, "install", "app.txt")));
+            Assert.Equal("core", File.ReadAllText(Path.Combine(Folder, "install", "lib", "core.txt")));
             Assert.Equal(LocalizableStrings.updater_stepfinished, updater.CurrentStep);
             Assert.Equal(LocalizableStrings.updater_stepfinished, updater.CurrentStatus);
             Assert.False(manager.CheckForUpdates().UpdateAvailable);
@@ -95,7 +94,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             updater.DecompressProgress += (s, e) => updater.CancelUpdate();
             updater.StartUpdate();
 
-            Assert.Single(Directory.GetFiles(Path.Combine(_folder, "cancelled"), "*", SearchOption.AllDirectories));
+            Assert.Single(Directory.GetFiles(Path.Combine(Folder, "cancelled"), "*", SearchOption.AllDirectories));
             Assert.Equal(string.Format(LocalizableStrings.updater_decompressprogress, "1.2.0", "app.txt", 1, 2), updater.CurrentStatus);
             Assert.Equal(LocalizableStrings.updater_stepstartdecompress, updater.CurrentStep);
         }
