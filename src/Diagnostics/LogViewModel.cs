@@ -151,7 +151,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics
         /// </summary>
         public List<string> GetCollections()
         {
-            return XDocument.Load(CollectionsFile).Root.Elements("Collection").Select(c => (string)c.Attribute("Name")).ToList();
+            return Collections().Select(c => (string)c.Attribute("Name")).ToList();
         }
 
         public List<LogEntry> AddSelectedFile(string tabPageIdentifier, FileInfo file, string patternType)
@@ -313,11 +313,29 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics
         /// </summary>
         private IEnumerable<string> CollectionFiles()
         {
-            XElement collection = XDocument.Load(CollectionsFile).Root.Elements("Collection").First(c => (string)c.Attribute("Name") == SelectedCollection);
+            XElement collection = Collections().First(c => (string)c.Attribute("Name") == SelectedCollection);
             return collection.Elements("Path")
                 .Select(p => Environment.ExpandEnvironmentVariables(p.Value.Trim()))
-                .SelectMany(p => Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(p))) ? Directory.GetFiles(Path.GetDirectoryName(Path.GetFullPath(p)), Path.GetFileName(p)) : new string[0])
+                .SelectMany(p => MatchingFiles(Path.GetDirectoryName(p), Path.GetFileName(p)))
                 .Distinct();
+        }
+
+        /// <summary>
+        /// The files of the folder, "." when none is named, that match the wildcard pattern. The
+        /// full path is taken of the folder alone, since .NET Framework refuses wildcards there.
+        /// </summary>
+        private static IEnumerable<string> MatchingFiles(string folder, string pattern)
+        {
+            folder = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
+            return Directory.Exists(folder) ? Directory.GetFiles(folder, pattern) : new string[0];
+        }
+
+        /// <summary>
+        /// The &lt;Collection&gt; elements of CollectionsFile.
+        /// </summary>
+        private IEnumerable<XElement> Collections()
+        {
+            return XDocument.Load(CollectionsFile).Root.Elements("Collection");
         }
 
         /// <summary>
