@@ -156,16 +156,11 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics
 
         public List<LogEntry> AddSelectedFile(string tabPageIdentifier, FileInfo file, string patternType)
         {
-            var openedFile = new OpenedFile(tabPageIdentifier, file) { PatternType = patternType };
+            List<string> lines = ReadLines(file);
+            var openedFile = new OpenedFile(tabPageIdentifier, file) { PatternType = patternType, CurrentLines = lines.Count, Entries = Parse(lines, patternType) };
             _openedFiles.Add(tabPageIdentifier, openedFile);
             SelectedFiles.Add(tabPageIdentifier, file);
             openedFile.FileChanged += OpenedFile_FileChanged;
-            lock (openedFile)
-            {
-                List<string> lines = ReadLines(file);
-                openedFile.CurrentLines = lines.Count;
-                openedFile.Entries = Parse(lines, patternType);
-            }
             return openedFile.Entries;
         }
 

@@ -15,7 +15,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Helpers
             string name = Enum.GetName(enumType, value);
             FieldInfo field = name == null ? null : enumType.GetField(name);
             DisplayAttribute display = field == null ? null : field.GetCustomAttribute<DisplayAttribute>();
-            return display != null ? display.GetName() : name ?? value.ToString();
+            return display != null ? display.GetName() ?? name : name ?? value.ToString();
         }
     }
 }

@@ -100,6 +100,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
 		{
 			_schedulerTaskDto = dto;
 			this.Id = dto.Id;
+			this.Definition = dto.Definition;
 			// With no definition attached the run is tied to Guid.Empty rather than keeping the
 			// random id from the constructor.
 			if (dto.Definition != null)

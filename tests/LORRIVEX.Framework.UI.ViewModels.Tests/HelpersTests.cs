@@ -16,7 +16,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
         {
             [Display(Name = "Extra large")]
             ExtraLarge,
-            Small
+            Small,
+            [Display(Description = "Made to order", Order = 9)]
+            Custom
         }
 
         [Fact]
@@ -24,6 +26,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
         {
             Assert.Equal("Extra large", new EnumValueViewModel<Size> { Value = Size.ExtraLarge }.DisplayName);
             Assert.Equal("Small", new EnumValueViewModel<Size> { Value = Size.Small }.DisplayName);
+            Assert.Equal("Custom", new EnumValueViewModel<Size> { Value = Size.Custom }.DisplayName);
         }
 
         [Fact]

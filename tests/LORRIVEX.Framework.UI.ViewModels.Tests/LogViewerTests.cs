@@ -71,6 +71,19 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
         }
 
         [Fact]
+        public void ALogFileThatCantBeReadIsNotKeptOpen()
+        {
+            var viewer = new LogViewModel(null);
+            var file = new FileInfo(Path.Combine(Folder, "later.log"));
+            Assert.Throws<FileNotFoundException>(() => viewer.AddSelectedFile("tab-missing", file, LogParser.DefaultPattern));
+            Assert.Empty(viewer.SelectedFiles);
+
+            File.WriteAllText(file.FullName, "2026-12-13 10:00:00,000 [1] INFO Service - Started" + Environment.NewLine);
+            Assert.Equal("Started", viewer.AddSelectedFile("tab-missing", file, LogParser.DefaultPattern).Single().Message);
+            viewer.CloseFile("tab-missing");
+        }
+
+        [Fact]
         public void ACollectionsFilesAreSavedAndZipped()
         {
             string logs = Path.Combine(Folder, "logs");

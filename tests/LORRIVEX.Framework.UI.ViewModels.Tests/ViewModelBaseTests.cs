@@ -22,6 +22,19 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             }
         }
 
+        private class OwnNameSettingsViewModel : DatabaseSettingsViewModel
+        {
+            public override string DatabaseName { get; set; }
+        }
+
+        [Fact]
+        public void AnOverriddenValidatedPropertyIsStillValidated()
+        {
+            var settings = new OwnNameSettingsViewModel { DatabaseName = "", DatabaseLocation = "db01" };
+            Assert.False(settings.IsValid);
+            Assert.Contains(LocalizableStrings.settings_database_error_databasenamerequired, settings.Error);
+        }
+
         [Fact]
         public async Task DatabaseSettingsNotifyValidateAndSave()
         {

@@ -65,7 +65,7 @@ namespace LORRIVEX.Framework.Validation
 
         private PropertyInfo[] ValidatableProperties()
         {
-            return GetType().GetProperties().Where(p => p.IsDefined(typeof(ValidatablePropertyAttribute), true)).ToArray();
+            return GetType().GetProperties().Where(p => Attribute.IsDefined(p, typeof(ValidatablePropertyAttribute), true)).ToArray();
         }
     }
 }
