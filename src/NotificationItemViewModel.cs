@@ -76,12 +76,16 @@ namespace LORRIVEX.Framework.UI.ViewModels
                 {
                     _selectedNotification = value;
                     OnPropertyChanged("SelectedNotification");
-                    // Clearing the selection to null leaves ShowDetails and
-                    // SelectedNotificationHasLink at their last values.
+                    // Clearing the selection to null hides the details and the link.
                     if (_selectedNotification != null)
                     {
                         SelectedNotificationHasLink = _selectedNotification.Link != null;
                         ShowDetails = !string.IsNullOrWhiteSpace(_selectedNotification.Description);
+                    }
+                    else
+                    {
+                        SelectedNotificationHasLink = false;
+                        ShowDetails = false;
                     }
                 }
             }
@@ -241,10 +245,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
                     case NotificationLink.LinkType.Assembly:
                     case NotificationLink.LinkType.FileFolder:
                     case NotificationLink.LinkType.Other:
-                        new Process
+                        using (var process = new Process
                         {
                             StartInfo = { FileName = SelectedNotification.Link.LinkTarget }
-                        }.Start();
+                        })
+                        {
+                            process.Start();
+                        }
                         break;
                 }
             }

@@ -291,9 +291,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
             }
             catch (Exception ex)
             {
-                // On failure the error is logged and RoleEdit stays unset, so the editor has no
-                // role to show.
+                // On failure the error is logged and rethrown, so no editor is made without a role.
                 Logging.ApplicationLogger.LogError("", ex);
+                throw;
             }
         }
     }

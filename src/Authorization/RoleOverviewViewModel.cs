@@ -37,9 +37,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
         {
             get
             {
-                // Throws when Roles is null, which is the case after construction in design mode,
-                // because the list is only loaded outside design mode.
-                return Roles.Count;
+                // Roles is null after construction in design mode, because the list is only loaded
+                // outside design mode; the count is then 0.
+                return Roles == null ? 0 : Roles.Count;
             }
         }
 

@@ -166,7 +166,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
 
         /// <summary>
         /// Builds a working copy so that edits reach OriginalUser only on Save. Any exception is
-        /// logged and swallowed, and UserEdit then stays unset.
+        /// logged and rethrown, so no editor is made without a UserEdit.
         /// </summary>
         private void SetupInitialUser(User user)
         {
@@ -213,7 +213,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
                 userEdit.Roles = Manager.GetRoles().ToList();
 
                 // Only roles below the current user's role are kept. This needs a logged-in user
-                // with a role; otherwise the exception is caught below.
+                // with a role; otherwise the exception is logged and rethrown below.
                 for (var i = userEdit.Roles.Count - 1; i >= 0; i--)
                 {
                     if (!userEdit.Roles[i].IsChildOf(Manager.CurrentUser.Role))
@@ -234,6 +234,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
             catch (Exception ex)
             {
                 ApplicationLogger.LogError("", ex);
+                throw;
             }
         }
 

@@ -25,10 +25,11 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics
             get { return _expertMode; }
             set
             {
-                // EnableUnzip and EnableDeserialize are computed on each read. This setter raises
-                // only ExpertMode.
+                // EnableUnzip and EnableDeserialize are computed on each read, so they are raised too.
                 _expertMode = value;
                 OnPropertyChanged("ExpertMode");
+                OnPropertyChanged("EnableUnzip");
+                OnPropertyChanged("EnableDeserialize");
             }
         }
 
@@ -49,6 +50,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics
             {
                 _entry = value;
                 OnPropertyChanged("Entry");
+                OnPropertyChanged("EnableUnzip");
+                OnPropertyChanged("EnableDeserialize");
             }
         }
 

@@ -31,7 +31,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Updater
                 if (_versionDescription != value)
                 {
                     _versionDescription = value;
-                    OnPropertyChanged("VersionDescription");
+                    OnPropertyChanged(false, "VersionDescription");
                 }
             }
         }

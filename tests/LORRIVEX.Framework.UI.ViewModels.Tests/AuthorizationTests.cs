@@ -237,7 +237,11 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             Assert.True(roles.CanBeHandledByCurrentUser(operatorRole));
             Assert.True(roles.CanBeDeletedByCurrentUser(trainee));
             Assert.False(roles.CanBeDeletedByCurrentUser(SystemRole));
+            int loggedIn = 0, details = 0;
+            roles.LoggedInUserChanged += (s, e) => loggedIn++;
+            roles.LoggedInUserDetailsChanged += (s, e) => details++;
             Login("tom", "Tom2024xx");
+            Assert.Equal(new[] { 1, 0 }, new[] { loggedIn, details });
             Assert.False(roles.CanBeHandledByCurrentUser(operatorRole));
             Assert.False(roles.CanBeEditedByCurrentUser(trainee));
             Assert.False(roles.CanCurrentUserCreateRole());

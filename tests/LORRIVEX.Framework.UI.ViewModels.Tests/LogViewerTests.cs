@@ -159,14 +159,20 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tests
             }
 
             var detail = new EntryDetailViewModel { Entry = new LogEntry { Message = zipped } };
+            var raised = new List<string>();
+            detail.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
             Assert.False(detail.EnableUnzip);
             detail.ExpertMode = true;
+            Assert.Contains("EnableUnzip", raised);
+            Assert.Contains("EnableDeserialize", raised);
             Assert.True(detail.EnableUnzip);
             Assert.False(detail.EnableDeserialize);
             detail.ConvertText(ConversionType.Zipped, 1, false);
             Assert.Equal("<order id=\"7\"/>", detail.ConvertedText);
 
+            raised.Clear();
             detail.Entry = new LogEntry { Message = serialized };
+            Assert.Equal(new[] { "Entry", "EnableUnzip", "EnableDeserialize" }, raised);
             Assert.True(detail.EnableDeserialize);
             Assert.False(detail.EnableUnzip);
             detail.ConvertText(ConversionType.Serialized, 1, true);

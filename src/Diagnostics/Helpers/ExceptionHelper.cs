@@ -2,6 +2,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
 
     public class ExceptionHelper
     {
@@ -67,9 +68,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
                 // When the text holds more than one known name, the key enumerated first wins, not
                 // the name that comes first in the text. Dictionary does not define its
                 // enumeration order, so which of several matching keys wins should not be relied
-                // on. For example, text naming ModuleLoadExceptionHandlerException also contains
-                // the shorter key ModuleLoadException, so either code 1100 or code 1192 can come
-                // back.
+                // on. A key that is part of a longer key also found in the text is skipped, so
+                // text naming ModuleLoadExceptionHandlerException yields code 1192, not the 1100 of
+                // the shorter ModuleLoadException.
                 foreach (KeyValuePair<string, int> entry in _exceptionCodes)
                 {
                     // string.Contains compares ordinally and is case sensitive, so
@@ -77,7 +78,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
                     // null message throws here on the first pass; the catch below handles it, and
                     // the method returns false with empty outputs. A code that has no description
                     // entry is skipped, and the search goes on to the next key.
-                    if (message.Contains(entry.Key) && _exceptionDescriptions.ContainsKey(entry.Value))
+                    if (message.Contains(entry.Key) && _exceptionDescriptions.ContainsKey(entry.Value) &&
+                        !_exceptionCodes.Keys.Any(k => k.Length > entry.Key.Length && k.Contains(entry.Key) && message.Contains(k)))
                     {
                         // The number comes from _exceptionCodes, not from the description entry,
                         // so both dictionaries must use the same code for a name. For example, a
@@ -431,8 +433,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
             _exceptionDescriptions.Add(1099, new ExceptionEntry("The exception that is thrown when an error occurs during the commit, rollback, or uninstall phase of an installation.", "http://msdn.microsoft.com/en-us/library/system.configuration.install.installexception.aspx"));
 
             // This key has no namespace, so it matches any text containing "ModuleLoadException".
-            // That includes "ModuleLoadExceptionHandlerException", whose own key is registered
-            // with code 1192.
+            // Text containing "ModuleLoadExceptionHandlerException" is left to that longer key
+            // (code 1192).
             _exceptionCodes.Add("ModuleLoadException", 1100);
             // Entries with a placeholder description still count as matches and return this text
             // with the code and link.
@@ -716,8 +718,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
             _exceptionCodes.Add("System.Threading.SemaphoreFullException", 1191);
             _exceptionDescriptions.Add(1191, new ExceptionEntry("The exception that is thrown when the method is called on a semaphore whose count is already at the maximum.", "http://msdn.microsoft.com/en-us/library/system.threading.semaphorefullexception.aspx"));
 
-            // A message with this name also contains the ModuleLoadException key (code 1100), so
-            // either code can come back, depending on which key is enumerated first.
+            // A message with this name also contains the ModuleLoadException key (code 1100); the
+            // lookup skips that shorter key, so this code comes back.
             _exceptionCodes.Add("ModuleLoadExceptionHandlerException", 1192);
             _exceptionDescriptions.Add(1192, new ExceptionEntry("Unknown description.", "http://msdn.microsoft.com/en-us/library/crtimplementationdetails.moduleloadexceptionhandlerexception.aspx"));
 

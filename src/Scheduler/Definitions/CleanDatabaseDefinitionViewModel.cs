@@ -171,8 +171,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 		#region Private Methods
 
 		/// <summary>
-		/// Returns false on failure instead of throwing; the DTO is kept and the id adopted only
-		/// after the manager accepts it.
+		/// Returns false on failure instead of throwing; the DTO is kept and its id and last
+		/// execution adopted only after the manager accepts it, so a later save updates it.
 		/// </summary>
 		protected override bool Save()
 		{
@@ -184,6 +184,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 				{
 					_shedulerDefinition = temp;
 					this.RecordId = temp.RecordId;
+					this.LastExecution = temp.LastExecution;
+					_isNew = false;
 					ret = true;
 				}
 			}
@@ -201,11 +203,10 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 				var temp = this.ToDto() as CleanDatabaseTableSchedulerDefinitionDto;
 				this.SchedulerManager.ExecuteDefinition(temp);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Any failure is rethrown as a localized ApplicationException, dropping the inner
-				// exception.
-				throw new ApplicationException(LocalizableStrings.scheduler_error_executingcleaning);
+				// Any failure is rethrown as a localized ApplicationException that keeps the cause.
+				throw new ApplicationException(LocalizableStrings.scheduler_error_executingcleaning, ex);
 			}
 		}
 

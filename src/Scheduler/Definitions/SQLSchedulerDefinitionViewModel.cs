@@ -113,7 +113,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 
 		/// <summary>
 		/// Failures are logged and reported as false; the state is updated only after a successful
-		/// save.
+		/// save, and from then on a save updates the stored definition.
 		/// </summary>
 		protected override bool Save()
 		{
@@ -125,6 +125,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 				{
 					_shedulerDefinition = temp;
 					this.RecordId = temp.RecordId;
+					this.LastExecution = temp.LastExecution;
+					_isNew = false;
 					ret = true;
 				}
 			}
@@ -142,11 +144,10 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 				var temp = this.ToDto() as SQLBackupSchedulerDefinitionDto;
 				this.SchedulerManager.ExecuteDefinition(temp);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Rethrows with the localized message of the backup task, losing the inner
-				// exception.
-				throw new ApplicationException(LocalizableStrings.scheduler_error_executingbackup);
+				// Rethrows with the localized message of the backup task, keeping the cause.
+				throw new ApplicationException(LocalizableStrings.scheduler_error_executingbackup, ex);
 			}
 		}
 		#endregion //Private Methods
