@@ -18,7 +18,7 @@ namespace LORRIVEX.Framework.UI.ViewModels
         private bool _useCredentials;
         private string _username;
         private string _password;
-        private string _ConfirmPassword;
+        private string _confirmPassword;
 
         /// <summary>
         /// Saves this instance.
@@ -160,13 +160,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                return _ConfirmPassword;
+                return _confirmPassword;
             }
             set
             {
-                if (_ConfirmPassword != value)
+                if (_confirmPassword != value)
                 {
-                    _ConfirmPassword = value;
+                    _confirmPassword = value;
                     OnPropertyChanged("ConfirmPassword");
                     OnPropertyChanged("Password");
                 }

@@ -20,14 +20,14 @@ namespace LORRIVEX.Framework.UI.ViewModels
         private bool _useDiagnosticsView = false;
         private bool _alwaysShowUserManagement = false;
         private bool _alwaysShowRoleManagement = false;
-        private bool _showUpadte;
-        private bool _showFeedBack;
+        private bool _allowShowUpdate;
+        private bool _allowShowFeedback;
         private bool _licensingVisible;
-        private bool _authorizathionSystemEnabled;
-        private bool _authorizathionSystemVisible;
+        private bool _authorizationSystemEnabled;
+        private bool _authorizationSystemVisible;
         private bool _helpAvailable;
         private bool _skinSystemEnabled;
-        private bool _interfaceEnabled;
+        private bool _interfacesEnabled;
         private bool _useCustomOptionsDialog;
 
         #endregion
@@ -131,13 +131,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                return _showUpadte;
+                return _allowShowUpdate;
             }
             set
             {
-                if (value != _showUpadte)
+                if (value != _allowShowUpdate)
                 {
-                    _showUpadte = value;
+                    _allowShowUpdate = value;
                     OnPropertyChanged("AllowShowUpdate");
                 }
             }
@@ -153,13 +153,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                return _showFeedBack;
+                return _allowShowFeedback;
             }
             set
             {
-                if (value != _showFeedBack)
+                if (value != _allowShowFeedback)
                 {
-                    _showFeedBack = value;
+                    _allowShowFeedback = value;
                     OnPropertyChanged("AllowShowFeedback");
                 }
             }
@@ -197,13 +197,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                return _authorizathionSystemEnabled;
+                return _authorizationSystemEnabled;
             }
             set
             {
-                if (value != _authorizathionSystemEnabled)
+                if (value != _authorizationSystemEnabled)
                 {
-                    _authorizathionSystemEnabled = value;
+                    _authorizationSystemEnabled = value;
                     OnPropertyChanged("AuthorizationSystemEnabled");
                 }
             }
@@ -219,13 +219,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                return _authorizathionSystemVisible;
+                return _authorizationSystemVisible;
             }
             set
             {
-                if (value != _authorizathionSystemVisible)
+                if (value != _authorizationSystemVisible)
                 {
-                    _authorizathionSystemVisible = value;
+                    _authorizationSystemVisible = value;
                     OnPropertyChanged("AuthorizationSystemVisible");
                 }
             }
@@ -263,13 +263,13 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                return _interfaceEnabled;
+                return _interfacesEnabled;
             }
             set
             {
-                if (value != _interfaceEnabled)
+                if (value != _interfacesEnabled)
                 {
-                    _interfaceEnabled = value;
+                    _interfacesEnabled = value;
                     OnPropertyChanged("InterfacesEnabled");
                 }
             }

@@ -16,7 +16,7 @@ namespace LORRIVEX.Framework.UI.ViewModels
         /// </summary>
         private bool _isModified = false;
         private bool _isLoading = false;
-        private string _loadingText;
+        private string _loadingMessage;
 
         /// <summary>
         /// Represents a dirty bit that expresses when the raw data that describes a model has been changed beyond what
@@ -63,11 +63,11 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                return _loadingText;
+                return _loadingMessage;
             }
             protected set
             {
-                _loadingText = value;
+                _loadingMessage = value;
 
                 // Unlike the flags above, this raises the event even when the text is unchanged.
                 OnPropertyChanged(false, "LoadingMessage");
@@ -78,11 +78,11 @@ namespace LORRIVEX.Framework.UI.ViewModels
         {
             get
             {
-                var wut = this.GetError(columnName);
+                var error = this.GetError(columnName);
                 // This raises IsValid each time a field's error is read, and passes false so that
                 // validation alone never marks the data as edited.
                 OnPropertyChanged(false, "IsValid");
-                return wut;
+                return error;
             }
         }
 

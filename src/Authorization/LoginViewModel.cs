@@ -282,8 +282,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
                         AuthenticationSuccessful = true;
                         // Copying the handler first means a subscriber removed on another thread
                         // cannot leave a null delegate between the check and the call.
-                        var tmp = LoggedWithCardCompleted;
-                        if (tmp != null) tmp(this, EventArgs.Empty);
+                        var handler = LoggedWithCardCompleted;
+                        if (handler != null) handler(this, EventArgs.Empty);
                     }
                     else
                     {

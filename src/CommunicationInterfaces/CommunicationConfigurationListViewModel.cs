@@ -33,13 +33,13 @@ namespace LORRIVEX.Framework.UI.ViewModels.CommunicationInterfaces
         public CommunicationConfigurationListViewModel(IEnumerable<ICommunicationConfiguration> configurationList)
         {
             ConfigurationList = new ObservableCollection<CommunicationConfigurationViewModel>();
-            CommunicationConfigurationViewModel temp;
-            foreach (ICommunicationConfiguration tmpConfig in configurationList)
+            CommunicationConfigurationViewModel viewModel;
+            foreach (ICommunicationConfiguration configuration in configurationList)
             {
-                temp = new CommunicationConfigurationViewModel(tmpConfig);
+                viewModel = new CommunicationConfigurationViewModel(configuration);
                 // Cleared after construction so that freshly loaded entries start out unmodified.
-                temp.IsModified = false;
-                ConfigurationList.Add(temp);
+                viewModel.IsModified = false;
+                ConfigurationList.Add(viewModel);
             }
         }
         public void Save(CommunicationConfigurationViewModel configuration)
@@ -55,9 +55,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.CommunicationInterfaces
         {
             if (ConfigurationList != null)
             {
-                foreach (CommunicationConfigurationViewModel tmpConfig in ConfigurationList)
+                foreach (CommunicationConfigurationViewModel configuration in ConfigurationList)
                 {
-                    tmpConfig.Save();
+                    configuration.Save();
                 }
             }
         }

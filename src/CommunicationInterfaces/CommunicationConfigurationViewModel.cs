@@ -35,14 +35,14 @@ namespace LORRIVEX.Framework.UI.ViewModels.CommunicationInterfaces
             _editing = (ICommunicationConfiguration)configuration.Clone();
             CommandListViewModel = new List<CommandViewModel>();
 
-            CommandViewModel tmpcmdViewModel;
+            CommandViewModel commandViewModel;
             // Commands are sorted by key so the list shows in a stable alphabetical order,
             // whatever order the dictionary holds.
-            foreach (KeyValuePair<string, bool> tmpCmd in _original.AvailableCommands.OrderBy(x => x.Key))
+            foreach (KeyValuePair<string, bool> command in _original.AvailableCommands.OrderBy(x => x.Key))
             {
-                tmpcmdViewModel = new CommandViewModel(tmpCmd.Key, tmpCmd.Value);
-                tmpcmdViewModel.PropertyChanged += OnCommandChanged;
-                CommandListViewModel.Add(tmpcmdViewModel);
+                commandViewModel = new CommandViewModel(command.Key, command.Value);
+                commandViewModel.PropertyChanged += OnCommandChanged;
+                CommandListViewModel.Add(commandViewModel);
             }
         }
 

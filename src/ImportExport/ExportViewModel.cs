@@ -16,7 +16,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
     {
         #region fields
 
-        private RelayCommand _ChooseFileCommand;
+        private RelayCommand _chooseFileCommand;
         private List<T> _data;
         private RelayCommand _exportCommand;
         private ObservableCollection<ExportMappingViewModel> _mappings;
@@ -39,13 +39,13 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
         {
             get
             {
-                if (_ChooseFileCommand == null)
+                if (_chooseFileCommand == null)
                 {
-                    _ChooseFileCommand = new RelayCommand(
+                    _chooseFileCommand = new RelayCommand(
                         (param) => ChooseFile(),
                         (param) => CanChooseFile());
                 }
-                return _ChooseFileCommand;
+                return _chooseFileCommand;
             }
         }
 

@@ -26,7 +26,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
         private string _tooltip;
         private RelayCommand _autoMapCommand;
         private List<string> _availableColumns;
-        private RelayCommand _ChooseFileCommand;
+        private RelayCommand _chooseFileCommand;
         private DataTable _fileContent;
         private RelayCommand _importCommand;
         private List<T> _importedData;
@@ -95,11 +95,11 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
         {
             get
             {
-                if (_ChooseFileCommand == null)
+                if (_chooseFileCommand == null)
                 {
-                    _ChooseFileCommand = new RelayCommand(param => this.ChooseFile(), param => CanChooseFile());
+                    _chooseFileCommand = new RelayCommand(param => this.ChooseFile(), param => CanChooseFile());
                 }
-                return _ChooseFileCommand;
+                return _chooseFileCommand;
             }
         }
 

@@ -65,12 +65,12 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
         {
             get
             {
-                String tmpRecurrenceInfo = String.Empty;
+                String recurrenceInfo = String.Empty;
                 if (SelectedTimeDefinition != null)
                 {
-                    tmpRecurrenceInfo = SelectedTimeDefinition.RecurrenceInfo;
+                    recurrenceInfo = SelectedTimeDefinition.RecurrenceInfo;
                 }
-                return tmpRecurrenceInfo;
+                return recurrenceInfo;
             }
 
             // Throws a NullReferenceException while no time definition is selected.

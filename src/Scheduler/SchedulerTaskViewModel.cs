@@ -116,12 +116,12 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
 
 			// Subject and Description in the DTO are resource keys, not display text; they are
 			// looked up in the shared LocalizableStrings table.
-			var rm = new ResourceManager("LORRIVEX.Framework.Resources.LocalizableStrings", typeof(LocalizableStrings).Assembly);
+			var resourceManager = new ResourceManager("LORRIVEX.Framework.Resources.LocalizableStrings", typeof(LocalizableStrings).Assembly);
 			// GetString throws on a null key, so a run with no subject falls back to the
 			// unknown-task text; a key that is simply absent yields null instead.
 			try
 			{
-				this.Subject = rm.GetString(dto.Subject);
+				this.Subject = resourceManager.GetString(dto.Subject);
 			}
 			catch
 			{
@@ -129,7 +129,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
 			}
 			try
 			{
-				this.Description = rm.GetString(dto.Description);
+				this.Description = resourceManager.GetString(dto.Description);
 			}
 			catch
 			{

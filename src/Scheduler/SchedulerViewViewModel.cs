@@ -109,7 +109,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
 
 
         protected Dictionary<Type, ISchedulerViewModel> _availableDefinitions = new Dictionary<Type, ISchedulerViewModel>();
-        private object _semaphore=new object();
+        private object _syncObject=new object();
 
         public SchedulerViewViewModel(ISchedulerClientManager manager, Dictionary<Type, ISchedulerViewModel> availableDefinitions)
         {
@@ -152,30 +152,30 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
                     // Serialises rebuilds from concurrent refreshes, such as a manual refresh and
                     // a change event. The collection is cleared and filled on the dispatcher,
                     // because ObservableCollection must change on its owning thread.
-                    lock (_semaphore)
+                    lock (_syncObject)
                     {
                         DispatcherHelper.Dispatcher.Invoke(() =>
                         {
                             SchedulerViewModelCollection.Clear();
-                            foreach (var tmpTask in tasks)
+                            foreach (var task in tasks)
                             {
-                                var tmpViewModel = new SchedulerTaskViewModel(_schedulerManager);
-                                tmpViewModel.FillWithDto(tmpTask);
-                                SchedulerViewModelCollection.Add(tmpViewModel);
+                                var viewModel = new SchedulerTaskViewModel(_schedulerManager);
+                                viewModel.FillWithDto(task);
+                                SchedulerViewModelCollection.Add(viewModel);
                             }
-                            foreach (var tmpDefinition in definitions)
+                            foreach (var definition in definitions)
                             {
-                                ISchedulerViewModel tmpViewModel=null;
+                                ISchedulerViewModel viewModel=null;
                                 // A definition whose runtime type has no registered prototype is
                                 // skipped silently.
-                                _availableDefinitions.TryGetValue(tmpDefinition.GetType(), out tmpViewModel);
-                                if (tmpViewModel != null)
+                                _availableDefinitions.TryGetValue(definition.GetType(), out viewModel);
+                                if (viewModel != null)
                                 {
                                     // Clones the prototype so that every definition gets its own
                                     // instance. The prototype itself is never added to the list.
-                                    tmpViewModel = tmpViewModel.Clone(tmpDefinition.RecordId);
-                                    (tmpViewModel as SchedulerDefinitionViewModel).FillWithDto(tmpDefinition);
-                                    SchedulerViewModelCollection.Add(tmpViewModel);
+                                    viewModel = viewModel.Clone(definition.RecordId);
+                                    (viewModel as SchedulerDefinitionViewModel).FillWithDto(definition);
+                                    SchedulerViewModelCollection.Add(viewModel);
                                 }
                             }
                         });

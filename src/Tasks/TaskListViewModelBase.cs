@@ -68,17 +68,17 @@ namespace LORRIVEX.Framework.UI.ViewModels.Tasks
         /// </summary>
         protected ITask CloneTask(ITask value)
         {
-            Type tmpType = value.GetType();
-            PropertyInfo[] tmpProperties = tmpType.GetProperties();
-            object tmpTask = Activator.CreateInstance(tmpType);
-            for (int i = 0; i < tmpProperties.Length; i++)
+            Type type = value.GetType();
+            PropertyInfo[] properties = type.GetProperties();
+            object clone = Activator.CreateInstance(type);
+            for (int i = 0; i < properties.Length; i++)
             {
-                if (tmpProperties[i].CanWrite)
+                if (properties[i].CanWrite)
                 {
-                    tmpProperties[i].SetValue(tmpTask, tmpProperties[i].GetValue(value));
+                    properties[i].SetValue(clone, properties[i].GetValue(value));
                 }
             }
-            return (ITask)tmpTask;
+            return (ITask)clone;
         }
 
         public virtual void Edit()

@@ -146,35 +146,35 @@ namespace LORRIVEX.Framework.UI.ViewModels.Updater
         /// </summary>
         public string GetPackageDescriptionText()
         {
-            StringBuilder tmpBuilder = new StringBuilder();
+            StringBuilder builder = new StringBuilder();
 
-            tmpBuilder.AppendLine(LocalizableStrings.updater_version + ": " + _availablePackage.Version);
-            tmpBuilder.AppendLine(LocalizableStrings.updater_releasedate + ": " + _availablePackage.ReleaseDate.ToString());
-            tmpBuilder.AppendLine(LocalizableStrings.updater_packagesize + ": " + _availablePackage.PackageSize);
+            builder.AppendLine(LocalizableStrings.updater_version + ": " + _availablePackage.Version);
+            builder.AppendLine(LocalizableStrings.updater_releasedate + ": " + _availablePackage.ReleaseDate.ToString());
+            builder.AppendLine(LocalizableStrings.updater_packagesize + ": " + _availablePackage.PackageSize);
 
             if (_availablePackage.Changes != null)
             {
-                tmpBuilder.AppendLine();
-                tmpBuilder.AppendLine(LocalizableStrings.updater_changes);
-                foreach (string tmpStr in _availablePackage.Changes)
+                builder.AppendLine();
+                builder.AppendLine(LocalizableStrings.updater_changes);
+                foreach (string line in _availablePackage.Changes)
                 {
-                    tmpBuilder.AppendLine(tmpStr);
+                    builder.AppendLine(line);
                 }
             }
 
             if (_availablePackage.BugFixes != null)
             {
-                tmpBuilder.AppendLine();
-                tmpBuilder.AppendLine(LocalizableStrings.updater_bugfixes);
-                foreach (string tmpStr in _availablePackage.BugFixes)
+                builder.AppendLine();
+                builder.AppendLine(LocalizableStrings.updater_bugfixes);
+                foreach (string line in _availablePackage.BugFixes)
                 {
-                    tmpBuilder.AppendLine(tmpStr);
+                    builder.AppendLine(line);
                 }
             }
 
             // Also stored in VersionDescription, which raises a notification only when the text
             // differs.
-            VersionDescription = tmpBuilder.ToString();
+            VersionDescription = builder.ToString();
             return VersionDescription;
         }
 

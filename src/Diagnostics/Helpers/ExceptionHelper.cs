@@ -55,7 +55,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
         {
             // Becomes true only when a key is found in the message and that key's code also has a
             // description.
-            bool flag = false;
+            bool found = false;
 
             // The out parameters are set before the try so that every path, including the catch,
             // returns defined values. A caller that gets false always sees empty strings when the
@@ -88,7 +88,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
                         // or decimal value by zero."
                         exception = entry.Value.ToString() + ": " + _exceptionDescriptions[entry.Value].Message;
                         link = _exceptionDescriptions[entry.Value].Link;
-                        flag = true;
+                        found = true;
                         // Stops at the first match. Without the break, later matches would
                         // overwrite the outputs, so the last key enumerated would win instead.
                         break;
@@ -102,7 +102,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Helpers
                 Logging.ApplicationLogger.LogError("", ex);
             }            
             
-            return flag;
+            return found;
         }
 
         /// <summary>

@@ -135,29 +135,29 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 
 		public override SchedulerDefinitionDto ToDto()
 		{
-			CleanDatabaseTableSchedulerDefinitionDto temp = new CleanDatabaseTableSchedulerDefinitionDto();
+			CleanDatabaseTableSchedulerDefinitionDto dto = new CleanDatabaseTableSchedulerDefinitionDto();
 			if (_isNew)
 			{
 				// A new definition gets a fresh id and a last run one day before the start, e.g.
 				// start 10:00 on the 5th gives a last run at 10:00 on the 4th.
-				temp.RecordId = Guid.NewGuid();
-				temp.LastExecution = this.SelectedTimeDefinition.StartDate.AddDays(-1);
+				dto.RecordId = Guid.NewGuid();
+				dto.LastExecution = this.SelectedTimeDefinition.StartDate.AddDays(-1);
 			}
 			else
 			{
-				temp.RecordId = this.RecordId;
-				temp.LastExecution = this.LastExecution;
+				dto.RecordId = this.RecordId;
+				dto.LastExecution = this.LastExecution;
 			}
-			temp.StartDate = this.SelectedTimeDefinition.StartDate;
-			temp.Type = this.SelectedTimeDefinition.Type;
-            temp.Value = this.SelectedTimeDefinition.RawValue;
-			temp.DurationType = this.DurationType;
-			temp.DurationValue = this.DurationValue;
-			temp.IsEnabled = this.IsEnabled;
-			temp.ColumnName = this.ColumnName;
-			temp.TableName = this.TableName;
-			temp.OlderThanDays = this.OlderThanDays;
-			return temp;
+			dto.StartDate = this.SelectedTimeDefinition.StartDate;
+			dto.Type = this.SelectedTimeDefinition.Type;
+            dto.Value = this.SelectedTimeDefinition.RawValue;
+			dto.DurationType = this.DurationType;
+			dto.DurationValue = this.DurationValue;
+			dto.IsEnabled = this.IsEnabled;
+			dto.ColumnName = this.ColumnName;
+			dto.TableName = this.TableName;
+			dto.OlderThanDays = this.OlderThanDays;
+			return dto;
 		}
 		
 
@@ -179,12 +179,12 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 			Boolean ret = false;
 			try
 			{
-				var temp = this.ToDto() as CleanDatabaseTableSchedulerDefinitionDto;
-				if (this.SchedulerManager.SaveDefinition(temp))
+				var dto = this.ToDto() as CleanDatabaseTableSchedulerDefinitionDto;
+				if (this.SchedulerManager.SaveDefinition(dto))
 				{
-					_shedulerDefinition = temp;
-					this.RecordId = temp.RecordId;
-					this.LastExecution = temp.LastExecution;
+					_shedulerDefinition = dto;
+					this.RecordId = dto.RecordId;
+					this.LastExecution = dto.LastExecution;
 					_isNew = false;
 					ret = true;
 				}
@@ -200,8 +200,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 		{
 			try
 			{
-				var temp = this.ToDto() as CleanDatabaseTableSchedulerDefinitionDto;
-				this.SchedulerManager.ExecuteDefinition(temp);
+				var dto = this.ToDto() as CleanDatabaseTableSchedulerDefinitionDto;
+				this.SchedulerManager.ExecuteDefinition(dto);
 			}
 			catch (Exception ex)
 			{

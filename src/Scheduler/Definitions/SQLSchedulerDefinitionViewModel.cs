@@ -85,27 +85,27 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 		}
 		public override SchedulerDefinitionDto ToDto()
 		{
-			SQLBackupSchedulerDefinitionDto temp = new SQLBackupSchedulerDefinitionDto();
+			SQLBackupSchedulerDefinitionDto dto = new SQLBackupSchedulerDefinitionDto();
 			if (_isNew)
 			{
-				temp.RecordId = Guid.NewGuid();
+				dto.RecordId = Guid.NewGuid();
 				// A new definition is recorded as last run one day before its start.
-				temp.LastExecution = this.SelectedTimeDefinition.StartDate.AddDays(-1);
+				dto.LastExecution = this.SelectedTimeDefinition.StartDate.AddDays(-1);
 			}
 			else
 			{
-				temp.RecordId = this.RecordId;
-				temp.LastExecution = this.LastExecution;
+				dto.RecordId = this.RecordId;
+				dto.LastExecution = this.LastExecution;
 			}
-			temp.StartDate = this.SelectedTimeDefinition.StartDate;
-			temp.Type = this.SelectedTimeDefinition.Type;
-            temp.Value = this.SelectedTimeDefinition.RawValue;
-			temp.DurationType = this.DurationType;
-			temp.DurationValue = this.DurationValue;
-			temp.IsEnabled = this.IsEnabled;
-			temp.Path = this.Path;
-			temp.BackupsToStore = this.BackupsToStore;
-			return temp;
+			dto.StartDate = this.SelectedTimeDefinition.StartDate;
+			dto.Type = this.SelectedTimeDefinition.Type;
+            dto.Value = this.SelectedTimeDefinition.RawValue;
+			dto.DurationType = this.DurationType;
+			dto.DurationValue = this.DurationValue;
+			dto.IsEnabled = this.IsEnabled;
+			dto.Path = this.Path;
+			dto.BackupsToStore = this.BackupsToStore;
+			return dto;
 		}
 		#endregion
 
@@ -120,12 +120,12 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 			Boolean ret = false;
 			try
 			{
-				var temp = this.ToDto() as SQLBackupSchedulerDefinitionDto;
-				if (this.SchedulerManager.SaveDefinition(temp))
+				var dto = this.ToDto() as SQLBackupSchedulerDefinitionDto;
+				if (this.SchedulerManager.SaveDefinition(dto))
 				{
-					_shedulerDefinition = temp;
-					this.RecordId = temp.RecordId;
-					this.LastExecution = temp.LastExecution;
+					_shedulerDefinition = dto;
+					this.RecordId = dto.RecordId;
+					this.LastExecution = dto.LastExecution;
 					_isNew = false;
 					ret = true;
 				}
@@ -141,8 +141,8 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.Definitions
 		{
 			try
 			{
-				var temp = this.ToDto() as SQLBackupSchedulerDefinitionDto;
-				this.SchedulerManager.ExecuteDefinition(temp);
+				var dto = this.ToDto() as SQLBackupSchedulerDefinitionDto;
+				this.SchedulerManager.ExecuteDefinition(dto);
 			}
 			catch (Exception ex)
 			{
