@@ -98,13 +98,13 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
 
             Manager = manager;
             Manager.LoggedInUserChanged += Manager_LoggedInUserChanged;
-            manager.LoggedInUserDetailsChanged += manager_LoggedInUserDetailsChanged;
+            Manager.LoggedInUserDetailsChanged += Manager_LoggedInUserDetailsChanged;
             // In design mode the service is never asked for roles and Roles stays null.
             if (!inDesignMode)
                 Roles = Manager.GetRoles().ToList();
         }
 
-        void manager_LoggedInUserDetailsChanged(object sender, EventArgs e)
+        void Manager_LoggedInUserDetailsChanged(object sender, EventArgs e)
         {
             if (LoggedInUserDetailsChanged != null)
                 LoggedInUserDetailsChanged(sender, e);

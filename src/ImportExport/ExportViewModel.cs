@@ -147,12 +147,12 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
             _mappings = new ObservableCollection<ExportMappingViewModel>(model.Mappings.Select(m => new ExportMappingViewModel(m)));
             // The handler is attached after the collection is filled, so the initial indexes are
             // not set by it.
-            _mappings.CollectionChanged += _mappings_CollectionChanged;
+            _mappings.CollectionChanged += Mappings_CollectionChanged;
             InitPostActions(actions);
 
         }
 
-        private void _mappings_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        private void Mappings_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Every change renumbers all mappings from 0 in collection order, so MappingIndex
             // always follows the current position after a move.

@@ -121,7 +121,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
             _fileImportExport = model;
             // This subscription comes before the serializer assignment below, so that assignment
             // may already trigger a preview.
-            _fileImportExport.PropertyChanged += _fileImportExport_PropertyChanged;
+            _fileImportExport.PropertyChanged += FileImportExport_PropertyChanged;
 
             _availableSerializers = new List<ISerializer>();
             _availableSerializers.Add(new CsvSerializer());
@@ -192,7 +192,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
             }
         }
 
-        private void _fileImportExport_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void FileImportExport_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             GeneratePreview();
         }

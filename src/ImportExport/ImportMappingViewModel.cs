@@ -15,7 +15,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
             _parentImportViewModel = parentImportViewModel;
             // The handler is never removed, so the mapping keeps this view model alive for as long
             // as the mapping lives.
-            _mapping.PropertyChanged += _mapping_PropertyChanged;
+            _mapping.PropertyChanged += Mapping_PropertyChanged;
         }
 
         public ImportViewModel<T> ParentImportViewModel
@@ -23,7 +23,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
             get { return _parentImportViewModel; }
         }
 
-        void _mapping_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        void Mapping_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Mapping property names are forwarded unchanged, so they must match this class's
             // property names for bindings to update.

@@ -26,7 +26,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Entities
             // Watches only this file's name in its directory, and only for last-write changes.
             _watcher = new FileSystemWatcher(Path.GetDirectoryName(file.FullName), file.Name);
             _watcher.NotifyFilter = NotifyFilters.LastWrite;
-            _watcher.Changed += new FileSystemEventHandler(_watcher_Changed);
+            _watcher.Changed += Watcher_Changed;
             // No FileChanged fires until EnableWatcher(true) is called.
             _watcher.EnableRaisingEvents = false;
 
@@ -36,7 +36,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Diagnostics.Entities
         /// With no SynchronizingObject set, this runs on a thread-pool thread, so FileChanged
         /// handlers must move work to the UI thread themselves.
         /// </summary>
-        void _watcher_Changed(object sender, FileSystemEventArgs e)
+        void Watcher_Changed(object sender, FileSystemEventArgs e)
         {
             OnFileChanged();
         }
