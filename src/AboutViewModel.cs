@@ -302,7 +302,6 @@ namespace LORRIVEX.Framework.UI.ViewModels
                 // assembly file's creation time is used instead.
                 if (ReleaseDate == DateTime.MinValue || ReleaseDate == DateTime.MaxValue)
                 {
-                    var executableAssembly = Assembly.GetExecutingAssembly();
                     var assemblyFileInfo = new System.IO.FileInfo(Assembly.GetEntryAssembly().Location);
                     ReleaseDate = assemblyFileInfo.CreationTime;
                 }

@@ -129,10 +129,9 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
         /// <returns></returns>
         public bool TestConnection()
         {
-            bool ok = false;
             // A connection counts as working when the group listing completes without an
             // exception, even if it returns no groups.
-            ok = FetchGroups();
+            bool ok = FetchGroups();
 
 
             // Both flags are set from one result so exactly one of them is true after a test; only

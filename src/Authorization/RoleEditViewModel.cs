@@ -69,7 +69,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Authorization
         {
             get 
             {
-                List<string> groups = new List<string>();
+                List<string> groups;
                 // The directory is queried on every read of this property, so each binding refresh
                 // opens a new connection.
                 using (var context = ExternAuthHelper.CreateContext(Manager.ExternalAuthSettings))

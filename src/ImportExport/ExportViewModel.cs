@@ -187,18 +187,18 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
                     FileName = fileDialog.FileName;
 
                     // auto select most suitable serializer
-                    var x = AvailableSerializers
+                    var serializer = AvailableSerializers
                         .Where(s => s.FileExtension == Path.GetExtension(FileName).ToLowerInvariant().Replace(".", ""))
                         .FirstOrDefault();
 
-                    if (x == null)
+                    if (serializer == null)
                     {
                         // An unknown extension falls back to the first available serializer
                         // instead of leaving none selected.
-                        x = AvailableSerializers.FirstOrDefault();
+                        serializer = AvailableSerializers.FirstOrDefault();
                     }
 
-                    Serializer = x;
+                    Serializer = serializer;
                 }
             }
             catch (Exception ex)

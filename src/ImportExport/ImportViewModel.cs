@@ -39,7 +39,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.ImportExport
 
         #endregion
 
-        #region Constructance
+        #region Construction
         public ImportViewModel()
         {
         }

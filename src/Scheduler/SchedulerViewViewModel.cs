@@ -165,7 +165,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler
                             }
                             foreach (var definition in definitions)
                             {
-                                ISchedulerViewModel viewModel=null;
+                                ISchedulerViewModel viewModel;
                                 // A definition whose runtime type has no registered prototype is
                                 // skipped silently.
                                 _availableDefinitions.TryGetValue(definition.GetType(), out viewModel);

@@ -27,7 +27,7 @@ namespace LORRIVEX.Framework.UI.ViewModels.Scheduler.TimeDefinitions
 			{
 				// Every SchedulerDefinitionIntervalTypes member used here needs a
 				// DisplayAttribute, or indexing [0] throws.
-				return (((SchedulerDefinitionIntervalTypes)this.Type).GetType().GetField(this.Type.ToString()).GetCustomAttributes(typeof(DisplayAttribute), false)[0] as DisplayAttribute).GetName();
+				return (this.Type.GetType().GetField(this.Type.ToString()).GetCustomAttributes(typeof(DisplayAttribute), false)[0] as DisplayAttribute).GetName();
 			}
 		}
 		public virtual String RawValue { get; set; }
